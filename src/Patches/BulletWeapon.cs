@@ -1,0 +1,33 @@
+using Gear;
+using HarmonyLib;
+
+namespace ExplosiveWeapons
+{
+    internal class Patch_BulletWeapon
+    {
+        public static void Inject(Harmony instance)
+        {
+            var BulletWeaponType = typeof(BulletWeapon);
+            var PatchType = typeof(Patch_BulletWeapon);
+
+            instance.Patch(BulletWeaponType.GetMethod(nameof(BulletWeapon.BulletHit)), null, new HarmonyMethod(PatchType, nameof(BulletHit)));
+        }
+
+        public static void BulletHit(Weapon.WeaponHitData weaponRayData)
+        {
+            if (weaponRayData == null)
+            {
+                return;
+            }
+
+            var weapon = weaponRayData?.owner?.Inventory?.WieldedItem?.TryCast<BulletWeapon>();
+            if (weapon == null)
+            {
+                return;
+            }
+
+            var ownerArchetype = weapon.ArchetypeData.persistentID;
+            ExplosionUtil.Explode(weaponRayData.rayHit.point, ownerArchetype);
+        }
+    }
+}
