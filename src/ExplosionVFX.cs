@@ -23,7 +23,7 @@ namespace ExplosiveWeapons
         {
             if (!FX_Manager.TryAllocateFXLight(ref m_light, false))
             {
-                Destroy(this);
+                Destroy(gameObject);
                 return;
             }
 
@@ -49,7 +49,7 @@ namespace ExplosiveWeapons
             if (Time.time > m_lifespan)
             {
                 FX_Manager.DeallocateFXLight(m_light);
-                Destroy(this);
+                Destroy(gameObject);
                 return;
             }
 

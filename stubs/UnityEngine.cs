@@ -37,12 +37,17 @@ namespace UnityEngine
 
     public class Object
     {
-        public static void Destroy(Object obj) => MonoBehaviour.Live.Remove(obj as MonoBehaviour);
+        public static void Destroy(Object obj)
+        {
+            MonoBehaviour.Live.RemoveAll(component => component.gameObject == obj);
+            GameObject.Scene.Remove(obj as GameObject);
+        }
     }
 
     public class GameObject : Object
     {
-        public GameObject(string name) { }
+        public static readonly List<GameObject> Scene = new();
+        public GameObject(string name) => Scene.Add(this);
         public Transform transform { get; } = new Transform();
 
         public T AddComponent<T>() where T : MonoBehaviour
@@ -61,7 +66,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Object
     {
-        public static readonly List<MonoBehaviour> Live = new List<MonoBehaviour>();
+        public static readonly List<MonoBehaviour> Live = new();
         public MonoBehaviour(IntPtr pointer) { }
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;

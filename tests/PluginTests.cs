@@ -87,7 +87,7 @@ public class PluginTests
         Assert.Equal(1f, light.m_intensity, 0.01f);
         Time.RunFrame(0.5f);
         Assert.Empty(FX_Manager.InUse);
-        Assert.Empty(MonoBehaviour.Live);
+        Assert.Empty(GameObject.Scene);
     }
 
     [Fact]
@@ -116,7 +116,7 @@ public class PluginTests
         while (FX_Manager.TryAllocateFXLight(ref light, false)) { }
         Hit(7);
         FX_Manager.InUse.Clear();
-        Assert.Empty(MonoBehaviour.Live);
+        Assert.Empty(GameObject.Scene);
         Assert.Empty(CellSoundPlayer.Posted);
     }
 
