@@ -6,7 +6,7 @@ namespace ExplosiveWeapons
 {
     internal class ExplosionVFX : MonoBehaviour
     {
-        public ExplosionVFX(System.IntPtr value) : base(value) { }
+        public ExplosionVFX(IntPtr value) : base(value) { }
 
         public FX_PointLight m_light;
         public VFXConfig m_vfx;

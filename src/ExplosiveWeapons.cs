@@ -2,6 +2,9 @@ using BepInEx;
 using BepInEx.IL2CPP;
 using HarmonyLib;
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
 using UnhollowerRuntimeLib;
 
 namespace ExplosiveWeapons
@@ -27,28 +30,28 @@ namespace ExplosiveWeapons
     {
         public static String FilePath;
         public static String FileContent;
-        public static System.Collections.Generic.List<BulletExplosionDatablock> Config = new System.Collections.Generic.List<BulletExplosionDatablock>();
-        public static System.Collections.Generic.Dictionary<UInt32, BulletExplosionDatablock> Settings = new System.Collections.Generic.Dictionary<UInt32, BulletExplosionDatablock>();
-        public static System.Text.Json.JsonSerializerOptions JsonSerializerOptions = new System.Text.Json.JsonSerializerOptions() { WriteIndented = true, AllowTrailingCommas = true };
+        public static List<BulletExplosionDatablock> Config = new List<BulletExplosionDatablock>();
+        public static Dictionary<UInt32, BulletExplosionDatablock> Settings = new Dictionary<UInt32, BulletExplosionDatablock>();
+        public static JsonSerializerOptions JsonSerializerOptions = new JsonSerializerOptions() { WriteIndented = true, AllowTrailingCommas = true };
 
         public static void Initialize()
         {
             ModLog.Verbose($"ExplosiveWeapons version {Plugin.VERSION} by Ixlevel | Setting up custom datablocks");
 
-            FilePath = System.IO.Path.Combine(MTFO.Managers.ConfigManager.CustomPath, "BulletExplosions.json");
+            FilePath = Path.Combine(MTFO.Managers.ConfigManager.CustomPath, "BulletExplosions.json");
 
-            if (System.IO.File.Exists(FilePath))
+            if (File.Exists(FilePath))
             {
                 ModLog.Verbose("Reading the custom datablock");
-                FileContent = System.IO.File.ReadAllText(FilePath);
-                Config = System.Text.Json.JsonSerializer.Deserialize<System.Collections.Generic.List<BulletExplosionDatablock>>(FileContent, JsonSerializerOptions);
+                FileContent = File.ReadAllText(FilePath);
+                Config = JsonSerializer.Deserialize<List<BulletExplosionDatablock>>(FileContent, JsonSerializerOptions);
             }
             else
             {
                 ModLog.Verbose("First time setup | Writing the custom datablock");
                 Config.Add(new BulletExplosionDatablock());
-                FileContent = System.Text.Json.JsonSerializer.Serialize<System.Collections.Generic.List<BulletExplosionDatablock>>(Config, JsonSerializerOptions);
-                System.IO.File.WriteAllText(FilePath, FileContent);
+                FileContent = JsonSerializer.Serialize(Config, JsonSerializerOptions);
+                File.WriteAllText(FilePath, FileContent);
             }
 
             if (Config == null)
