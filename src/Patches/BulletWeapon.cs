@@ -7,10 +7,7 @@ namespace ExplosiveWeapons
     {
         public static void Inject(Harmony instance)
         {
-            var BulletWeaponType = typeof(BulletWeapon);
-            var PatchType = typeof(Patch_BulletWeapon);
-
-            instance.Patch(BulletWeaponType.GetMethod(nameof(BulletWeapon.BulletHit)), null, new HarmonyMethod(PatchType, nameof(BulletHit)));
+            instance.Patch(typeof(BulletWeapon).GetMethod(nameof(BulletWeapon.BulletHit)), null, new HarmonyMethod(typeof(Patch_BulletWeapon), nameof(BulletHit)));
         }
 
         public static void BulletHit(Weapon.WeaponHitData weaponRayData)
@@ -20,7 +17,7 @@ namespace ExplosiveWeapons
                 return;
             }
 
-            var weapon = weaponRayData?.owner?.Inventory?.WieldedItem?.TryCast<BulletWeapon>();
+            var weapon = weaponRayData.owner?.Inventory?.WieldedItem?.TryCast<BulletWeapon>();
             if (weapon == null)
             {
                 return;
