@@ -53,9 +53,9 @@ namespace ExplosiveWeapons
                 return;
             }
 
-            var dt = ((m_lifespan - Time.time) / m_vfx.Lifetime);
+            var fade = (m_lifespan - Time.time) / m_vfx.Lifetime;
 
-            m_intensity = m_vfx.Intensity * dt;
+            m_intensity = m_vfx.Intensity * fade;
             m_light.m_intensity = m_intensity;
             m_light.UpdateData();
         }
